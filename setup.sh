@@ -1,0 +1,17 @@
+#!/usr/bin/env bash
+# Installs what MailUI needs on Debian (run as root, safe to run again): Mono with Windows Forms, xvfb,
+# and postfix on 127.0.0.1:25, which stands in for the mail server mailer.example that clsemail names.
+set -e
+missing=""
+for p in mono-devel libmono-system-windows-forms4.0-cil xvfb xauth postfix; do
+    dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
+done
+if [ -n "$missing" ]; then
+    apt-get update
+    echo "postfix postfix/main_mailer_type select Local only" | debconf-set-selections
+    echo "postfix postfix/mailname string mailer.example" | debconf-set-selections
+    DEBIAN_FRONTEND=noninteractive apt-get install -y $missing
+fi
+postconf -h mydestination | grep -qw mailer.example || postconf -e "mydestination = $(postconf -h mydestination), mailer.example"
+grep -q "mailer.example" /etc/hosts || echo "127.0.0.1 mailer.example" >> /etc/hosts
+postfix status >/dev/null 2>&1 || postfix start
