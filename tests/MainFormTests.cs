@@ -36,6 +36,7 @@ public class MainFormTests
             form.Show();
             Assert.Equal("Requested mail action completed and OK", Validate(form, "root@mailer.example", "localhost"));
             Assert.Equal("Requested action not taken: mailbox unavailable", Validate(form, "nosuchuser@mailer.example", "localhost"));
+            Assert.Equal("Failed to connect.", Validate(form, "root@mailer.example", "127.0.0.2"));
         }
     }
 

@@ -218,7 +218,7 @@ namespace Mail
                 tcpClientconnection.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(timeout));
                 if (tcpClient.Connected == false)
                 {
-                    Response = "Failed to connect.";
+                    FinalResponseCode = "Failed to connect.";
                 }
                 else
                 {
