@@ -12,6 +12,9 @@ if [ -n "$missing" ]; then
     echo "postfix postfix/mailname string mailer.example" | debconf-set-selections
     DEBIAN_FRONTEND=noninteractive apt-get install -y $missing
 fi
-postconf -h mydestination | grep -qw mailer.example || postconf -e "mydestination = $(postconf -h mydestination), mailer.example"
+if ! postconf -h mydestination | grep -qw mailer.example; then
+    postconf -e "mydestination = $(postconf -h mydestination), mailer.example"
+    postfix status >/dev/null 2>&1 && postfix reload
+fi
 grep -q "mailer.example" /etc/hosts || echo "127.0.0.1 mailer.example" >> /etc/hosts
 postfix status >/dev/null 2>&1 || postfix start
