@@ -15,7 +15,7 @@ class clsemail
             var fromPassword = "<smtp-password>";
             string emailSmtpHost = "mailer.example";
             NetworkCredential credential = new NetworkCredential(fromAddress, fromPassword);
-            var message = new MailMessage();
+            using var message = new MailMessage();
             message.From = new MailAddress(fromAddress, "Mailer.example");
             var addressses = tomail.Split(',');
             for (var i = 0; i <= addressses.Length - 1; i++)
@@ -38,7 +38,7 @@ class clsemail
             message.Subject = subject;
             message.Body = body;
             message.IsBodyHtml = true;
-            SmtpClient smtpClient = new SmtpClient(emailSmtpHost) { EnableSsl = false };
+            using SmtpClient smtpClient = new SmtpClient(emailSmtpHost) { EnableSsl = true };
             smtpClient.UseDefaultCredentials = false;
             smtpClient.Credentials = credential;
 
@@ -65,14 +65,14 @@ class clsemail
             var fromPassword = "<smtp-password>";
             string emailSmtpHost = "mailer.example";
             NetworkCredential credential = new NetworkCredential(fromAddress, fromPassword);
-            var message = new MailMessage();
+            using var message = new MailMessage();
             message.From = new MailAddress(fromAddress, "mailer.example");
             message.To.Add(new MailAddress(tomail));
           
             message.Subject = subject;
             message.Body = body;
             message.IsBodyHtml = true;
-            SmtpClient smtpClient = new SmtpClient(emailSmtpHost) { EnableSsl = false };
+            using SmtpClient smtpClient = new SmtpClient(emailSmtpHost) { EnableSsl = true };
             smtpClient.UseDefaultCredentials = false;
             smtpClient.Credentials = (ICredentialsByHost)credential;
 

@@ -60,5 +60,9 @@ public class MainFormTests
             delivered = File.Exists("/var/mail/root") && File.ReadAllText("/var/mail/root").Contains(subject);
         }
         Assert.True(delivered, "the mail did not reach /var/mail/root");
+        // postfix records in the Received header that the mail came over TLS.
+        string mailbox = File.ReadAllText("/var/mail/root");
+        int start = mailbox.LastIndexOf("\nFrom ", mailbox.IndexOf(subject)) + 1;
+        Assert.Contains("using TLS", mailbox.Substring(start, mailbox.IndexOf(subject) - start));
     }
 }
