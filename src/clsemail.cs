@@ -7,7 +7,6 @@ class clsemail
     public string SendMailnoreply(string tomail, string bcc, string subject, string body)
     {
         string mailstr = string.Empty;
-        var str = string.Empty;
         try
         {
            
@@ -43,15 +42,12 @@ class clsemail
             smtpClient.Credentials = credential;
 
             smtpClient.Send(message);
-            str = mailstr;
         }
         catch (Exception ex)
         {
             mailstr = ex.ToString();
-
-            str = mailstr;
         }
-        return str;
+        return mailstr;
     }
     public string SendMail(string tomail, string subject, string body)
     {
@@ -74,7 +70,7 @@ class clsemail
             message.IsBodyHtml = true;
             using SmtpClient smtpClient = new SmtpClient(emailSmtpHost) { EnableSsl = true };
             smtpClient.UseDefaultCredentials = false;
-            smtpClient.Credentials = (ICredentialsByHost)credential;
+            smtpClient.Credentials = credential;
 
             smtpClient.Send(message);
 

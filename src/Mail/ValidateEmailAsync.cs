@@ -16,7 +16,6 @@ namespace Mail
 	{
         public bool ValidStructure(string Email)
         {
-            bool flag = false;
             try
             {
                 MailAddress obj = new MailAddress(Email);
@@ -24,14 +23,12 @@ namespace Mail
             }
             catch
             {
-                flag = false;
+                return false;
             }
-            return flag;
         }
 		
 		private string GetResponseCodeMessage(string message)
         {
-            int res_len = 5;
             string[] response = message.Split(' ');
             string ResponseCode = string.Empty;
             try
