@@ -16,18 +16,18 @@ class clsemail
             NetworkCredential credential = new NetworkCredential(fromAddress, fromPassword);
             using var message = new MailMessage();
             message.From = new MailAddress(fromAddress, "Mailer.example");
-            var addressses = tomail.Split(',');
-            for (var i = 0; i <= addressses.Length - 1; i++)
+            var addresses = tomail.Split(',');
+            for (var i = 0; i <= addresses.Length - 1; i++)
             {
-                message.To.Add(new MailAddress(addressses[i])); // Email  
+                message.To.Add(new MailAddress(addresses[i])); // Email  
             }
             try
             {
 
-                var ccaddressses = bcc.Split(',');
-                for (var i = 0; i <= ccaddressses.Length - 1; i++)
+                var bccaddresses = bcc.Split(',');
+                for (var i = 0; i <= bccaddresses.Length - 1; i++)
                 {
-                    message.Bcc.Add(new MailAddress(ccaddressses[i]));
+                    message.Bcc.Add(new MailAddress(bccaddresses[i]));
                 }
             }
             catch (Exception)

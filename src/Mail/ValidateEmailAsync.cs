@@ -35,9 +35,9 @@ namespace Mail
             {
                 ResponseCode = Regex.Replace(response[0], "[A-Za-z ]", "").Split('-')[0];
             }
-            catch (Exception Message)
+            catch (Exception ex)
             {
-                Message.ToString();
+                ex.ToString();
                 ResponseCode = Regex.Replace(response[0], "[A-Za-z ]", "");
             }
             string Out = string.Empty;
@@ -221,7 +221,7 @@ namespace Mail
                 {
                     string CRLF = "\r\n";
                     byte[] dataBuffer;
-                    string SDmessage = @"verifier@mailcheck.example";
+                    string fromAddress = @"verifier@mailcheck.example";
                     NetworkStream networkStream = tcpClient.GetStream();
                     StreamReader reader = new StreamReader(networkStream);
 
@@ -262,7 +262,7 @@ namespace Mail
                     }
                     try
                     {
-                        dataBuffer = BytesFromString("MAIL FROM:<" + SDmessage + ">" + CRLF);
+                        dataBuffer = BytesFromString("MAIL FROM:<" + fromAddress + ">" + CRLF);
                         networkStream.Write(dataBuffer, 0, dataBuffer.Length);
                     }
                     catch (Exception)
